@@ -99,7 +99,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		internal static int level = 3;
+		/// <summary>Host side: the quality level, 0 to 5.</summary>
+		public static int level { get; private set; } = 3;
 		public static int antiAliasing { get; set; }
 		public static void IncreaseLevel() => level = Math.Min(level + 1, 5);
 		public static void DecreaseLevel() => level = Math.Max(level - 1, 0);
