@@ -11,7 +11,7 @@ public static class Program
 		if (Array.IndexOf(args, "--android") >= 0) Application.platform = RuntimePlatform.Android;
 		Scenes.Register();
 		PlayerPrefs.Load(PrefsFile);
-		Host.Reset(Environment.TickCount);
+		Host.Reset(1);
 		Host.Load(Scenes.Start);
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)

@@ -118,7 +118,7 @@ public static class Scenes
 		var go = Host.Prefab(ally ? Kinds[kind] : "Enemy " + Kinds[kind].ToLower());
 		go.tag = ally ? "Ally" : "Enemy";
 		go.layer = ally ? AllyLayer : EnemyLayer;
-		Add<BoxCollider>(go, b => b.size = new Vector3(1, 3, 1));
+		Add<BoxCollider>(go, b => b.size = new Vector3(2, 3, 1));
 		Add<Rigidbody>(go);
 		Add<Animator>(go);
 		var hp = Make("hp", go.transform, 0, 2, 0);

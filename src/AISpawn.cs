@@ -446,8 +446,7 @@ public class AISpawn : MonoBehaviour
         // one-second-shorter pattern.
         timer.SendMessage("SetTime", 100);
         StartCoroutine("alpha");
-        // Level is stored as 19 here although MaxLevel becomes 20.
-        PlayerPrefs.SetInt("Level", 19);
+        PlayerPrefs.SetInt("Level", 20);
         Invoke("Victory", 100f);
     }
     void Victory()

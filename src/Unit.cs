@@ -98,6 +98,18 @@ public class Unit : MonoBehaviour
 		PlayerPrefs.SetInt("Units", PlayerPrefs.GetInt("Units")- 1);                
 		Destroy (gameObject);
 	}
+	/// <summary>
+	/// FireStorm's spell: the ally grows as the guardian's ability makes it grow.
+	/// </summary>
+	void Colossus ()
+	{
+		hpbg.transform.localScale = new Vector3(1.5f, 0.2f, 1f);
+		transform.localScale = new Vector3(1.5f,1.5f,1.5f);
+		curHealth= curHealth + 50;
+		maxHealth= 150;
+		Instantiate(abilitytxt, transform.position, Quaternion.identity);
+		AudioSource.PlayClipAtPoint(ability, transform.position, PlayerPrefs.GetFloat("SoundVolume")/4);
+	}
     /// <summary>
     /// The clicked position goes to the main camera's "Touched" handler.
     /// </summary>
