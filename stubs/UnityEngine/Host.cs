@@ -81,7 +81,19 @@ namespace UnityEngine
 		public static void Click(GameObject go)
 		{
 			var cam = Camera.main;
-			if (cam != null) Input.mousePosition = cam.WorldToScreenPoint(go.transform.position);
+			var body = go.GetComponent<Collider>();
+			if (cam != null && body != null)
+			{
+				// The centre, or else the first point of a 5 x 5 grid over the object that nothing in front hides.
+				body.Bounds(out Vector3 min, out Vector3 max);
+				Input.mousePosition = cam.WorldToScreenPoint(go.transform.position);
+				for (int i = -1; i < 25; i++)
+				{
+					Vector3 p = i < 0 ? go.transform.position : new Vector3(min.x + (max.x - min.x) * (0.1f + 0.2f * (i % 5)), min.y + (max.y - min.y) * (0.1f + 0.2f * (i / 5)), go.transform.position.z);
+					Vector3 screen = cam.WorldToScreenPoint(p);
+					if (Physics.Raycast(cam.ScreenPointToRay(screen), out RaycastHit hit) && hit.collider == body) { Input.mousePosition = screen; break; }
+				}
+			}
 			Input.clicked = true;
 			Frame();
 		}
