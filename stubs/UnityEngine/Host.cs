@@ -114,10 +114,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Wake();
-			Time.now += FrameSeconds * Time.timeScale;
-			while (fixedDue + Time.fixedDeltaTime <= Time.now + 1e-6)
+			Time.now += 0.02 * Time.timeScale;
+			while (fixedDue + 0.02 <= Time.now + 1e-6)
 			{
-				fixedDue += Time.fixedDeltaTime;
+				fixedDue += 0.02;
 				var objects = Objects();
 				Physics.Move(objects);
 				Wake();
@@ -130,7 +130,7 @@ namespace UnityEngine
 			Each(Objects(), "Update");
 			RunInvokes();
 			RunRoutines();
-			foreach (var go in doomed.Where(d => d.Value <= Time.now).Select(d => d.Key).ToList()) Remove(go);
+			foreach (var go in doomed.Where(d => d.Value <= Time.now + 1e-6).Select(d => d.Key).ToList()) Remove(go);
 			Input.clicked = false;
 			Input.key = KeyCode.None;
 			Input.touches = new Touch[0];
