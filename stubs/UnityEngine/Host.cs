@@ -328,7 +328,7 @@ namespace UnityEngine
 				if (pair.Key is Component from && !(from is Transform))
 					for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
 						foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly) f.SetValue(pair.Value, Remap(f.GetValue(from), map));
+							if (f.DeclaringType != typeof(MonoBehaviour) && !f.IsInitOnly) f.SetValue(pair.Value, Remap(f.GetValue(from), map));
 			Awaken(clone);
 			return clone;
 		}

@@ -85,7 +85,7 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		[NonSerialized] internal GameObject go;
+		internal GameObject go;
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public string tag { get => go.tag; set => go.tag = value; }
@@ -104,7 +104,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		[NonSerialized] internal bool awoken, started;
+		/// <summary>Host side: not copied by Instantiate.</summary>
+		internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Invoke(this, methodName, time, repeatRate);
