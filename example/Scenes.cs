@@ -90,8 +90,16 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Missile(string name, string ttag, int mindmg, int maxdmg, GameObject blast = null)
+	/// <summary>An arrow; an explosive one carries a blast sphere that it turns on when it hits.</summary>
+	static GameObject Missile(string name, string ttag, int mindmg, int maxdmg, bool explosive = false)
 	{
+		GameObject blast = null;
+		if (explosive)
+		{
+			blast = Sphere("Blast", 2);
+			blast.GetComponent<SphereCollider>().enabled = false;
+			Add<DamageAura>(blast, a => { a.isberserker = true; a.tagg = ttag; });
+		}
 		var go = Host.Prefab(name);
 		go.layer = IgnoreRaycast;
 		Add<BoxCollider>(go, b => { b.size = new Vector3(0.6f, 0.2f, 0.2f); b.isTrigger = true; });
@@ -210,11 +218,10 @@ public static class Scenes
 		treeSpawn.trees = new[] { tree };
 		treeSpawn.spawn = true;
 
-		var enemyBlast = Aura("Blast", "isberserker", "Ally");
-		var allyBlast = Aura("Blast", "isberserker", "Enemy");
-		allyBlast.GetComponent<SphereCollider>().enabled = enemyBlast.GetComponent<SphereCollider>().enabled = false;
-		var allies = Enumerable.Range(0, 7).Select(k => Fighter(k, true, soul, Missile("Arrow", "Enemy", 8, 13), Missile("Bolt", "Enemy", 5, 10, allyBlast))).ToList();
-		var enemies = Enumerable.Range(0, 7).Select(k => Fighter(k, false, soul, Missile("Arrow", "Ally", 8, 13), Missile("Bolt", "Ally", 5, 10, enemyBlast))).ToArray();
+		GameObject allyArrow = Missile("Arrow", "Enemy", 8, 13), allyBolt = Missile("Bolt", "Enemy", 5, 10, true);
+		GameObject enemyArrow = Missile("Arrow", "Ally", 8, 13), enemyBolt = Missile("Bolt", "Ally", 5, 10, true);
+		var allies = Enumerable.Range(0, 7).Select(k => Fighter(k, true, soul, allyArrow, allyBolt)).ToList();
+		var enemies = Enumerable.Range(0, 7).Select(k => Fighter(k, false, soul, enemyArrow, enemyBolt)).ToArray();
 		var worker = Host.Prefab("Worker");
 		Add<Rigidbody>(worker);
 		Add<Animator>(worker);
