@@ -61,13 +61,16 @@ public class CombatTests : Play
 		Do("press Killer");
 		Find("Spawner").SendMessage("Defender");
 		var killer = Get<Unit>("Killer(Clone)");
-		Get<EnemyUnit>("Enemy defender(Clone)").curHealth = killer.curHealth = 1e6f;
+		var defender = Get<EnemyUnit>("Enemy defender(Clone)");
+		defender.curHealth = killer.curHealth = 1e6f;
+		defender.attacktime = 1e6f;
 		for (int i = 0; i < 600 && killer.maxHealth == 100; i++) Do("wait 0.5");
 		Assert.Equal(150, killer.maxHealth);
 		Assert.Equal(1.5f, killer.transform.localScale.x);
 		Assert.Equal(1.5f, killer.hpbg.transform.localScale.x);
+		float grown = killer.curHealth;
 		Do("wait 60");
-		Assert.Equal(150, killer.maxHealth);
+		Assert.Equal((150f, grown), (killer.maxHealth, killer.curHealth));
 	}
 
 	[Fact]
