@@ -12,12 +12,15 @@ public class SpellAndDisplayTests : Play
 		Do("press Archer", "press Defender", "wait 2");
 		Set("Magic", 10);
 		var archer = Find("Archer(Clone)");
+		archer.GetComponent<Unit>().curHealth = 50;
 		Do("press Cure");
 		Assert.True(Active("Spell hint"));
 		Host.Click(archer);
 		Assert.Equal(archer.transform.position.x, Find("Cure(Clone)").transform.position.x);
 		Assert.Equal(9, Pref("Magic"));
 		Assert.False(Active("Spell hint"));
+		Do("wait 0.04");
+		Assert.Equal(55, archer.GetComponent<Unit>().curHealth);
 
 		var defender = Get<Unit>("Defender(Clone)");
 		Do("press Sabotage");
@@ -27,6 +30,7 @@ public class SpellAndDisplayTests : Play
 		Assert.True(defender.curHealth <= 100 - 75 / 2);
 
 		Do("press Cure", "wait 5.1");
+		Assert.Empty(All("Cure(Clone)"));
 		Host.Click(archer);
 		Assert.Equal(5, Pref("Magic"));
 	}
