@@ -269,8 +269,9 @@ public static class Scenes
 		var reload = Add<Reload>(manager);
 		var spells = Add<Spells>(manager, s => { s.hurricane = hurricane; s.hurpos = new Vector3(-28, 0, -6.75f); });
 		var builder = Add<BuildingManager>(manager);
-		Add<AudioSource>(Make("Background music"));
-		Add<MusicVolume>(Host.Find("Background music"));
+		var music = Make("Background music");
+		Add<AudioSource>(music);
+		Add<MusicVolume>(music);
 		var ambience = Make("Ambience");
 		Add<AudioSource>(ambience);
 		Add<SetSound>(ambience);

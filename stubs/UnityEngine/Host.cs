@@ -55,11 +55,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Makes an object that the host keeps outside the scene: it runs nothing and no search finds it.</summary>
-		public static GameObject Prefab(string name)
-		{
-			var go = new GameObject(name, false) { prefab = true };
-			return go;
-		}
+		public static GameObject Prefab(string name) => new GameObject(name, false) { prefab = true };
 
 		/// <summary>The scene's objects, parents before children.</summary>
 		public static List<GameObject> Objects()
@@ -73,9 +69,6 @@ namespace UnityEngine
 			foreach (var root in roots.ToArray()) Add(root);
 			return all;
 		}
-
-		/// <summary>The first active scene object of that name.</summary>
-		public static GameObject Find(string name) => Objects().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 
 		/// <summary>Clicks at the object as the player would: the mouse goes to it and the button goes down for one frame.</summary>
 		public static void Click(GameObject go)
@@ -204,7 +197,7 @@ namespace UnityEngine
 		static object Convert(object value, Type type) =>
 			type.IsInstanceOfType(value) ? value : System.Convert.ChangeType(value, type);
 
-		public static void Guard(Action action)
+		internal static void Guard(Action action)
 		{
 			try { action(); }
 			catch (Exception e)
