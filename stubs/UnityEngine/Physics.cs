@@ -240,6 +240,7 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					// As in Unity, one of the two needs a rigidbody, and a body's own colliders don't meet.
 					if (ra == rb || !Overlap(a, b)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) fresh.Add((a, b));
