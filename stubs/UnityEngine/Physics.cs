@@ -200,7 +200,7 @@ namespace UnityEngine
 
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		/// <summary>Host side, one fixed step: moves the bodies, then reports the new trigger overlaps.</summary>
+		/// <summary>Host side, one fixed step: moves the bodies; a falling one stops on still, solid colliders.</summary>
 		internal static void Move(List<GameObject> objects)
 		{
 			foreach (var go in objects)
@@ -232,6 +232,7 @@ namespace UnityEngine
 		internal static void Triggers()
 		{
 			var all = new List<Collider>(Colliders());
+			var bodies = all.ConvertAll(c => c.attachedRigidbody);
 			var now = new HashSet<(Collider, Collider)>();
 			var fresh = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
@@ -239,9 +240,8 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					// As in Unity, one of the two needs a rigidbody, and a body's own colliders don't meet.
-					if (ra == rb || !Overlap(a, b)) continue;
+					if (bodies[i] == bodies[j] || !Overlap(a, b)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) fresh.Add((a, b));
 				}
