@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal const float fixedDeltaTime = 0.02f;
+		internal const float fixedDeltaTime = Host.FrameSeconds;
 		internal static double now;
 		/// <summary>Scaled time since the host started.</summary>
 		public static float time => (float)now;

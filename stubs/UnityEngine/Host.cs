@@ -11,6 +11,8 @@ namespace UnityEngine
 	public static class Host
 	{
 		public const float FrameSeconds = 0.02f;
+		/// <summary>The same step in double, so that scaled time adds up without float drift.</summary>
+		const double StepSeconds = 0.02;
 		/// <summary>Where the engine's lines go: Debug.Log, missing receivers, exceptions, LoadLevel, OpenURL, Quit.</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static bool quit;
@@ -107,10 +109,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Wake();
-			Time.now += 0.02 * Time.timeScale;
-			while (fixedDue + 0.02 <= Time.now + 1e-6)
+			Time.now += StepSeconds * Time.timeScale;
+			while (fixedDue + StepSeconds <= Time.now + 1e-6)
 			{
-				fixedDue += 0.02;
+				fixedDue += StepSeconds;
 				var objects = Objects();
 				Physics.Move(objects);
 				Wake();
