@@ -93,19 +93,18 @@ public static class Scenes
 	/// <summary>An arrow; an explosive one carries a blast sphere that it turns on when it hits.</summary>
 	static GameObject Missile(string name, string ttag, int mindmg, int maxdmg, bool explosive = false)
 	{
-		GameObject blast = null;
-		if (explosive)
-		{
-			blast = Sphere("Blast", 2);
-			blast.GetComponent<SphereCollider>().enabled = false;
-			Add<DamageAura>(blast, a => { a.isberserker = true; a.tagg = ttag; });
-		}
 		var go = Host.Prefab(name);
 		go.layer = IgnoreRaycast;
 		Add<BoxCollider>(go, b => { b.size = new Vector3(0.6f, 0.2f, 0.2f); b.isTrigger = true; });
 		Add<Rigidbody>(go, r => r.useGravity = true);
-		Add<Arrow>(go, a => { a.ttag = ttag; a.time = 3; a.mindmg = mindmg; a.maxdmg = maxdmg; a.maxcount = 1; a.explosion = blast != null; });
-		if (blast != null) blast.transform.parent = go.transform;
+		Add<Arrow>(go, a => { a.ttag = ttag; a.time = 3; a.mindmg = mindmg; a.maxdmg = maxdmg; a.maxcount = 1; a.explosion = explosive; });
+		if (explosive)
+		{
+			var blast = Sphere("Blast", 2);
+			blast.GetComponent<SphereCollider>().enabled = false;
+			Add<DamageAura>(blast, a => { a.isberserker = true; a.tagg = ttag; });
+			blast.transform.parent = go.transform;
+		}
 		return go;
 	}
 
