@@ -91,12 +91,12 @@ public static class Scenes
 	}
 
 	/// <summary>An arrow; an explosive one carries a blast sphere that it turns on when it hits.</summary>
-	static GameObject Missile(string name, string ttag, int mindmg, int maxdmg, bool explosive = false)
+	static GameObject Missile(string name, string ttag, int mindmg, int maxdmg, float mass, bool explosive = false)
 	{
 		var go = Host.Prefab(name);
 		go.layer = IgnoreRaycast;
 		Add<BoxCollider>(go, b => { b.size = new Vector3(0.6f, 0.2f, 0.2f); b.isTrigger = true; });
-		Add<Rigidbody>(go, r => r.useGravity = true);
+		Add<Rigidbody>(go, r => { r.useGravity = true; r.mass = mass; });
 		Add<Arrow>(go, a => { a.ttag = ttag; a.time = 3; a.mindmg = mindmg; a.maxdmg = maxdmg; a.maxcount = 1; a.explosion = explosive; });
 		if (explosive)
 		{
@@ -217,8 +217,8 @@ public static class Scenes
 		treeSpawn.trees = new[] { tree };
 		treeSpawn.spawn = true;
 
-		GameObject allyArrow = Missile("Arrow", "Enemy", 8, 13), allyBolt = Missile("Bolt", "Enemy", 5, 10, true);
-		GameObject enemyArrow = Missile("Arrow", "Ally", 8, 13), enemyBolt = Missile("Bolt", "Ally", 5, 10, true);
+		GameObject allyArrow = Missile("Arrow", "Enemy", 8, 13, 0.8f), allyBolt = Missile("Bolt", "Enemy", 5, 10, 0.8f, true);
+		GameObject enemyArrow = Missile("Arrow", "Ally", 8, 13, 0.8f), enemyBolt = Missile("Bolt", "Ally", 5, 10, 0.8f, true);
 		var allies = Enumerable.Range(0, 7).Select(k => Fighter(k, true, soul, allyArrow, allyBolt)).ToList();
 		var enemies = Enumerable.Range(0, 7).Select(k => Fighter(k, false, soul, enemyArrow, enemyBolt)).ToArray();
 		var worker = Host.Prefab("Worker");
@@ -299,7 +299,7 @@ public static class Scenes
 		{
 			c.castle2 = new Mesh("castle2"); c.castle3 = new Mesh("castle3");
 			c.hp = castleHp; c.hpbg = castleHpbg; c.canvas = castleAlert;
-			c.arrowobj = Missile("Castle arrow", "Enemy", 15, 25); c.arrow = Clip; c.masks2 = 1 << EnemyLayer; c.attacktime = 1;
+			c.arrowobj = Missile("Castle arrow", "Enemy", 15, 25, 0.5f); c.arrow = Clip; c.masks2 = 1 << EnemyLayer; c.attacktime = 1;
 			c.fx = Effect("Explosion", 2); c.explosion = Clip; c.defeatcanvas = defeat; c.canvass = defeatMenu;
 			c.damagetext = FloatingText("Damage text", Color.red);
 		});

@@ -5,29 +5,28 @@ using Xunit;
 public class CombatTests : Play
 {
 	[Fact]
-	public void UnitsMeetStrikeAndTheLoserDiesLeavingASoul()
+	public void ArchersStopAtTheirRangeHurtEachOtherAndTheLoserDiesLeavingASoul()
 	{
 		Arena();
-		Do("press Killer");
+		Do("press Archer");
 		Find("Spawner").SendMessage("Archer");
-		var killer = Find("Killer(Clone)");
-		var archer = Find("Enemy archer(Clone)");
-		bool met = false, struck = false;
-		for (int i = 0; i < 200 && archer.activeInHierarchy; i++)
-		{
-			Do("wait 0.2");
-			float gap = archer.transform.position.x - killer.transform.position.x;
-			met |= gap < 1.8f && killer.GetComponent<Rigidbody>().velocity.x == 0;
-			struck |= Host.Objects().Any(go => go.name == "Damage text(Clone)" && go.GetComponent<TextMesh>().text != "");
-		}
-		Assert.True(met);
-		Assert.True(struck);
-		Assert.False(archer.activeInHierarchy);
-		Assert.Equal(0, Pref("Enemies"));
+		var archer = Get<Unit>("Archer(Clone)");
+		var enemy = Get<EnemyUnit>("Enemy archer(Clone)");
+		Do("wait 1");
+		for (int i = 0; i < 100 && archer.GetComponent<Rigidbody>().velocity.x != 0; i++) Do("wait 0.2");
+		float gap = enemy.transform.position.x - archer.transform.position.x;
+		Assert.InRange(gap, 11, 12);
+		Do("wait 4");
+		Assert.Equal(gap, enemy.transform.position.x - archer.transform.position.x);
+		Assert.True(archer.curHealth < 100 && enemy.curHealth < 100);
+		Assert.Contains(Host.Objects(), go => go.name == "Damage text(Clone)" && go.GetComponent<TextMesh>().text != "");
+
+		for (int i = 0; i < 300 && archer.gameObject.activeInHierarchy && enemy.gameObject.activeInHierarchy; i++) Do("wait 0.2");
+		Component winner = archer.gameObject.activeInHierarchy ? archer : enemy;
+		Assert.Equal(1, Pref("Units") + Pref("Enemies"));
 		Assert.Single(All("Soul(Clone)"));
-		Assert.True(killer.GetComponent<Unit>().curHealth < 100);
-		Do("wait 0.2");
-		Assert.True(killer.GetComponent<Rigidbody>().velocity.x > 0);
+		Do("wait 0.5");
+		Assert.NotEqual(0, winner.GetComponent<Rigidbody>().velocity.x);
 	}
 
 	[Fact]
@@ -104,8 +103,9 @@ public class CombatTests : Play
 		Do("wait 0.02", "press Upgrade");
 		Assert.Equal((1500f, 0, 0, 1), (castle.maxHealth, Pref("Wood"), Pref("Stone"), Pref("Castle")));
 		Assert.Equal("castle2", castle.GetComponent<MeshFilter>().mesh.name);
-		Do("wait 1");
-		Assert.NotEmpty(All("Castle arrow(Clone)"));
+		var warrior = Get<EnemyUnit>("Enemy warrior(Clone)");
+		Do("wait 3");
+		Assert.True(warrior.curHealth < 100);
 
 		castle.curHealth = 0;
 		Do("wait 2.1");

@@ -20,13 +20,15 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
+		/// <summary>Divides the force of AddForce; the prefab sets it as the inspector would.</summary>
+		public float mass = 1;
 		/// <summary>Host side: set where the prefab falls.</summary>
 		public bool useGravity;
 		internal Vector3 torque;
 
 		public void AddForce(Vector3 force)
 		{
-			if (!isKinematic) velocity = velocity + force * Time.fixedDeltaTime;
+			if (!isKinematic) velocity = velocity + force * (Time.fixedDeltaTime / mass);
 		}
 
 		public void AddTorque(Vector3 t) => torque = torque + t;
