@@ -112,7 +112,7 @@ public class Castle : MonoBehaviour
 	  }
 	  // Bars scale 0.005 per health point: 1000 health gives width 5.
 	  hpbg.transform.localScale = new Vector3(maxHealth*0.005f, 0.4f, 1);
-	  if(curHealth>0)
+	  if(curHealth>=0)
 	  {
 	  hp.transform.localScale = new Vector3(curHealth*0.005f, 0.4f, 1);
 	  }

@@ -61,8 +61,8 @@ public class EnemyUnit : MonoBehaviour {
 	void Start () 
 	{
 	
-		// Enemies counts live units; FixedUpdate subtracts one exactly once, when isdead is first
-		// set.
+		// Enemies counts live units; FixedUpdate or Hurricane subtracts one exactly once, when isdead
+		// is first set.
 		PlayerPrefs.SetInt("Enemies",PlayerPrefs.GetInt("Enemies")+1);
 	
 		anim = GetComponent<Animator>();
@@ -110,6 +110,11 @@ public class EnemyUnit : MonoBehaviour {
 		transform.GetComponent<Collider>().enabled = false;
 		BoxCollider bc =GetComponentInChildren<BoxCollider>();
 		bc.enabled = false;
+		if(isdead == false)
+		{
+		PlayerPrefs.SetInt("Enemies",PlayerPrefs.GetInt("Enemies")-1);
+		isdead = true;
+		}
 		Destroy(gameObject,5f);
 	
 	}

@@ -42,7 +42,7 @@ public class Forge : MonoBehaviour
     // GetResource resets value to 0, so it runs once per completed job.
     if(value >1)
     {
-     Invoke("GetResource",0f);   
+     GetResource();   
     }
     
  	

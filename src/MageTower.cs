@@ -50,7 +50,7 @@ public class MageTower : MonoBehaviour
     }
     if(value >1)
     {
-     Invoke("GetResource",0f);   
+     GetResource();   
     }
     
  	

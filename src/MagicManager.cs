@@ -64,6 +64,7 @@ public class MagicManager : MonoBehaviour {
 		issabotage = false;
 		
 		// The selection expires after 5 seconds if no unit is touched.
+		CancelInvoke("Cancel");
 		Invoke("Cancel",5f);
 	
 	}
@@ -74,6 +75,7 @@ public class MagicManager : MonoBehaviour {
 	
 		issabotage = true;
 		iscure = false;
+		CancelInvoke("Cancel");
 		Invoke("Cancel",5f);
 	
 	

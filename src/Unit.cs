@@ -52,7 +52,7 @@ public class Unit : MonoBehaviour
 
 
 	/// <summary>
-	/// Every unit adds one to "Units"; Refund and the first death frame take it back.
+	/// Every unit adds one to "Units"; Refund, Hurricane and the first death frame take it back.
 	/// </summary>
 	void Start () 
 	{
@@ -88,6 +88,11 @@ public class Unit : MonoBehaviour
 		transform.GetComponent<Collider>().enabled = false;
 		BoxCollider col = GetComponentInChildren<BoxCollider> ();
         col.enabled = false;
+        if(isdead ==false)
+        {
+            PlayerPrefs.SetInt("Units", PlayerPrefs.GetInt("Units")- 1);
+            isdead =true;
+        }
         Destroy(gameObject,5f);
 	}
 	/// <summary>

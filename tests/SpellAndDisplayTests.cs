@@ -51,8 +51,16 @@ public class SpellAndDisplayTests : Play
 		Do("wait 1");
 		Assert.Same(hurricane.transform, archer.transform.parent);
 		Assert.True(archer.transform.position.y > 10);
+		Find("Spawner").SendMessage("Warrior");
+		var enemy = Find("Enemy warrior(Clone)");
 		Do("wait 5");
 		Assert.False(archer.activeInHierarchy);
+		Assert.Equal(0, Pref("Units"));
+		for (int i = 0; i < 100 && enemy.GetComponent<EnemyUnit>().hp != null; i++) Do("wait 0.2");
+		Assert.Same(hurricane.transform, enemy.transform.parent);
+		Do("wait 5");
+		Assert.False(enemy.activeInHierarchy);
+		Assert.Equal(0, Pref("Enemies"));
 	}
 
 	[Fact]

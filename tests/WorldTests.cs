@@ -117,6 +117,10 @@ public class WorldTests : Play
 		Assert.Equal(1, Pref("Swords"));
 		Assert.True(Interactable("Swords 1"));
 		Assert.False(Get<Animator>("Smith").GetBool("Work"));
+		Set("Iron", 1);
+		Time.timeScale = 3;
+		Do("press Swords 1", "wait 2");
+		Assert.Equal(2, Pref("Swords"));
 
 		Set("Wood", 1); Set("Bows", 0); Set("Magic", 0);
 		Do("press Bows 2", "wait 1", "press Cancel 2", "wait 6");
@@ -149,5 +153,9 @@ public class WorldTests : Play
 		Do("wait 0.2");
 		Assert.Equal(1, Pref("Magic"));
 		Assert.True(Interactable("Convert"));
+		Set("Stone", 1); Set("Iron", 1); Set("Wood", 1);
+		Time.timeScale = 3;
+		Do("press Convert", "wait 5");
+		Assert.Equal(2, Pref("Magic"));
 	}
 }
