@@ -121,6 +121,7 @@ public class WorldTests : Play
 		Time.timeScale = 3;
 		Do("press Swords 1", "wait 2");
 		Assert.Equal(2, Pref("Swords"));
+		Time.timeScale = 1;
 
 		Set("Wood", 1); Set("Bows", 0); Set("Magic", 0);
 		Do("press Bows 2", "wait 1", "press Cancel 2", "wait 6");
