@@ -129,9 +129,7 @@ public class EnemyUnit : MonoBehaviour {
 	void OnMouseDown()
 	{
 	
-		Vector3 unitpos = transform.position;
-		
-		Camera.main.SendMessage("Touched",unitpos);
+		Camera.main.SendMessage("Touched",transform.position);
 	
 	
 	
@@ -212,9 +210,9 @@ public class EnemyUnit : MonoBehaviour {
 	{
 		Death();
 		
-		Vector3 pp = transform.position;
-		pp.y-= 0.003f;
-		transform.position = pp;
+		Vector3 pos = transform.position;
+		pos.y-= 0.003f;
+		transform.position = pos;
 		
 		
 	

@@ -67,8 +67,8 @@ public class Unit : MonoBehaviour
 	void Heal (int healamount)
 	{		
 		Instantiate (healobj, transform.position, Quaternion.identity);
-		GameObject b  = Instantiate (healtxt, hp.transform.position, Quaternion.identity) as GameObject;
-		b.SendMessage ("Text",healamount); 				
+		GameObject dmgtext  = Instantiate (healtxt, hp.transform.position, Quaternion.identity) as GameObject;
+		dmgtext.SendMessage ("Text",healamount); 				
 		curHealth += healamount;
 		if (curHealth >maxHealth) 
 		{
@@ -120,8 +120,7 @@ public class Unit : MonoBehaviour
     /// </summary>
     void OnMouseDown ()
     {
-        Vector3 a= transform.position;
-        Camera.main.SendMessage("Touched",a);
+        Camera.main.SendMessage("Touched",transform.position);
     }
 
 	/// <summary>
@@ -133,13 +132,13 @@ public class Unit : MonoBehaviour
         if(isDefender==true)
         {
 
-            Vector3 sec = transform.position;
-            sec.y++;
-            int thirdnum= Random.Range(1, 101);
-            if(thirdnum<5)
+            Vector3 dmgpoint = transform.position;
+            dmgpoint.y++;
+            int abilitychance= Random.Range(1, 101);
+            if(abilitychance<5)
             {
                 damage=0;
-                Instantiate(abilitytxt, sec, Quaternion.identity);
+                Instantiate(abilitytxt, dmgpoint, Quaternion.identity);
                 AudioSource.PlayClipAtPoint(ability, transform.position, PlayerPrefs.GetFloat("SoundVolume")/4);
             }
 
@@ -147,15 +146,15 @@ public class Unit : MonoBehaviour
             int div = damage/2;
 		    curHealth -= div;
             Instantiate (damagefx, transform.position, Quaternion.identity);
-            GameObject c = Instantiate (damagetext, hp.transform.position, Quaternion.identity) as GameObject;
-		    c.SendMessage ("Text",div);  
+            GameObject dmgtext = Instantiate (damagetext, hp.transform.position, Quaternion.identity) as GameObject;
+		    dmgtext.SendMessage ("Text",div);  
         }
         else
         {
             curHealth -= damage;
 		    Instantiate (damagefx, transform.position, Quaternion.identity);
-		    GameObject c = Instantiate (damagetext, hp.transform.position, Quaternion.identity) as GameObject;
-		    c.SendMessage ("Text",damage);        
+		    GameObject dmgtext = Instantiate (damagetext, hp.transform.position, Quaternion.identity) as GameObject;
+		    dmgtext.SendMessage ("Text",damage);        
         }
 	}    
 
@@ -167,18 +166,18 @@ public class Unit : MonoBehaviour
 	{
 		if (hurricane == true)
 		{
-			Vector3 hurr = transform.position;
-			hurr.y +=0.5f;
-			transform.position = hurr;	
+			Vector3 pos = transform.position;
+			pos.y +=0.5f;
+			transform.position = pos;	
 		}
 		if (curHealth<=0)
 		{			            
             // Death is called every step while dead until destruction at 1.3 s; repeat calls only
             // retrigger the same teardown.
             Death();  
-            Vector3 hur = transform.position;
-            hur.y -=0.003f;
-            transform.position = hur; 
+            Vector3 pos = transform.position;
+            pos.y -=0.003f;
+            transform.position = pos; 
 		}	
 		// The isdead flag limits the count decrement and soul spawn to the first dead step.
 		if(curHealth<=0 && isdead ==false)
@@ -205,9 +204,9 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 defender= transform.position;
-                defender.y+=0.5f;
-                if(Physics.Raycast(defender, fwd ,out hit, 1.2f, masks))
+                Vector3 posray= transform.position;
+                posray.y+=0.5f;
+                if(Physics.Raycast(posray, fwd ,out hit, 1.2f, masks))
                 {
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
@@ -235,9 +234,9 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 defender= transform.position;
-                defender.y+=0.5f;
-                if(Physics.Raycast(defender, fwd ,out hit, 1.2f, masks))
+                Vector3 posray= transform.position;
+                posray.y+=0.5f;
+                if(Physics.Raycast(posray, fwd ,out hit, 1.2f, masks))
                 {
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
@@ -246,14 +245,14 @@ public class Unit : MonoBehaviour
                         // The hit is 10..19; the 4% growth needs maxHealth still at 100, so it
                         // fires at most once per unit.
                         hit.collider.SendMessage("TakeDamage", Random.Range(10,20));
-                        int second= Random.Range(1, 101);
-                        if(second<5 && maxHealth==100f)
+                        int abilitychance= Random.Range(1, 101);
+                        if(abilitychance<5 && maxHealth==100f)
                         {
                             hpbg.transform.localScale = new Vector3(1.5f, 0.2f, 1f);
                             transform.localScale = new Vector3(1.5f,1.5f,1.5f);
                             curHealth= curHealth + 50;
                             maxHealth= 150;
-                            Instantiate(abilitytxt, defender, Quaternion.identity);
+                            Instantiate(abilitytxt, posray, Quaternion.identity);
                             AudioSource.PlayClipAtPoint(ability, transform.position, PlayerPrefs.GetFloat("SoundVolume")/4);
 
                         }
@@ -279,9 +278,9 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 defender= transform.position;
-                defender.y+=0.5f;
-                if(Physics.Raycast(defender, fwd ,out hit, 1.2f, masks))
+                Vector3 posray= transform.position;
+                posray.y+=0.5f;
+                if(Physics.Raycast(posray, fwd ,out hit, 1.2f, masks))
                 {
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
@@ -308,9 +307,9 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 berserk= transform.position;
-                berserk.y+=0.5f;
-                if(Physics.Raycast(berserk, fwd ,out hit, 1.3f, masks))
+                Vector3 posray= transform.position;
+                posray.y+=0.5f;
+                if(Physics.Raycast(posray, fwd ,out hit, 1.3f, masks))
                 {
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
@@ -335,19 +334,19 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 defender= transform.position;
-                defender.y+=0.6f;
-                if(Physics.Raycast(defender, fwd ,out hit, 1.2f, masks))
+                Vector3 posray= transform.position;
+                posray.y+=0.6f;
+                if(Physics.Raycast(posray, fwd ,out hit, 1.2f, masks))
                 {
                     GetComponent<Rigidbody>().velocity =Vector3.zero;
                     anim.SetBool("Run", false);
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
-                        int fifth= Random.Range(1, 101);
-                        if(fifth<5)
+                        int abilitychance= Random.Range(1, 101);
+                        if(abilitychance<5)
                         {
                             Instantiate (SphereDmg, transform.position, Quaternion.identity);  
-                            Instantiate(abilitytxt, defender, Quaternion.identity);
+                            Instantiate(abilitytxt, posray, Quaternion.identity);
                             AudioSource.PlayClipAtPoint(ability, transform.position, PlayerPrefs.GetFloat("SoundVolume")/4);
                         }
                         anim.SetTrigger("Attack");
@@ -369,11 +368,11 @@ public class Unit : MonoBehaviour
             {
                 Vector3 fwd= transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
-                Vector3 defender= transform.position;
-                defender.y+=0.4f;
+                Vector3 posray= transform.position;
+                posray.y+=0.4f;
                 // Ranged units use masks2 and reach 11 units, so they halt well behind the melee
                 // line.
-                if(Physics.Raycast(defender, fwd ,out hit, 11f, masks2))
+                if(Physics.Raycast(posray, fwd ,out hit, 11f, masks2))
                 {
                     if(hit.collider.tag=="Enemy" && Time.time>nextattack)
                     {
@@ -388,13 +387,13 @@ public class Unit : MonoBehaviour
                         }
                             // Only archers get the 4% volley: two more arrows at 0.6 and 0.8 s
                             // after the first at 0.4 s.
-                            int third= Random.Range(1, 101);
-                            if(third<5 && isArcher==true)
+                            int abilitychance= Random.Range(1, 101);
+                            if(abilitychance<5 && isArcher==true)
                             {
                         
                                 Invoke("Arrows", 0.6f);
                                 Invoke("Arrows", 0.8f);
-                                Instantiate(abilitytxt, defender, Quaternion.identity);
+                                Instantiate(abilitytxt, posray, Quaternion.identity);
                                 AudioSource.PlayClipAtPoint(ability, transform.position, PlayerPrefs.GetFloat("SoundVolume")/4);
 
                             }
@@ -428,12 +427,12 @@ public class Unit : MonoBehaviour
 	void Arrows ()
 	{
 		AudioSource.PlayClipAtPoint(arrow, transform.position, PlayerPrefs.GetFloat("SoundVolume"));
-		Vector3 arrpos = transform.position;
-		arrpos.y +=0.7f;
-		GameObject arr = Instantiate (arrowobj, arrpos, Quaternion.Euler(0, 0, -60)) as GameObject;			
+		Vector3 arrowspot = transform.position;
+		arrowspot.y +=0.7f;
+		GameObject arrowclone = Instantiate (arrowobj, arrowspot, Quaternion.Euler(0, 0, -60)) as GameObject;			
 		// The int overload is called with min above max; the forward push is about 500..600 along
 		// world x, with 100 of lift.
-		arr.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(600, 500), (100), 0));
-		arr.GetComponent<Rigidbody>().AddTorque(new Vector3(0, 0, -35));
+		arrowclone.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(600, 500), 100, 0));
+		arrowclone.GetComponent<Rigidbody>().AddTorque(new Vector3(0, 0, -35));
 	}	
 }
