@@ -30,12 +30,12 @@ public class Cam : MonoBehaviour {
 		// twice as fast.
 		foreach (Touch touch in Input.touches) 
 			{
-			Vector3 tuchhh = touch.position;
-			if (left_rect.Contains(tuchhh)) {
+			Vector3 touchpos = touch.position;
+			if (left_rect.Contains(touchpos)) {
 				transform.Translate(CamSpeed,0,0);
 				GetComponent<Camera>().transform.position = new Vector3(Mathf.Clamp(transform.position.x, -50, 15), 0, 4);
 			}
-			if (right_rect.Contains(tuchhh)) {
+			if (right_rect.Contains(touchpos)) {
 				transform.Translate(-CamSpeed,0,0);
 				GetComponent<Camera>().transform.position = new Vector3(Mathf.Clamp(transform.position.x, -50, 15), 0, 4);
 			}

@@ -59,8 +59,8 @@ public class Castle : MonoBehaviour
 		upgrade+=1;
 		if(upgrade ==1)
 		{
-		MeshFilter Ob = GetComponent< MeshFilter > ();
-		Ob.mesh = castle2;
+		MeshFilter meshFilter = GetComponent< MeshFilter > ();
+		meshFilter.mesh = castle2;
 		maxHealth+=500;
 		curHealth+=500;
 		// Position is reset because the new mesh has a different height.
@@ -68,8 +68,8 @@ public class Castle : MonoBehaviour
 		}
 		if(upgrade ==2)
 		{
-		MeshFilter Ob = GetComponent< MeshFilter > ();
-		Ob.mesh = castle3;
+		MeshFilter meshFilter = GetComponent< MeshFilter > ();
+		meshFilter.mesh = castle3;
 		maxHealth+=500;
 		curHealth+=500;
 		transform.position=new Vector3(-31,3.5f,-6.75f);

@@ -6,7 +6,7 @@ public class DamageText : MonoBehaviour
 	TextMesh mesh;
 	
 	
-	float colorr;
+	float fade;
 
 	public string txt;
 	public Color colr;
@@ -23,14 +23,14 @@ public class DamageText : MonoBehaviour
 	
 	void FixedUpdate () 
 	{
-		// colorr grows 0.015 per physics step, so the fade to finalcolr completes after about 67
+		// fade grows 0.015 per physics step, so the fade to finalcolr completes after about 67
 		// steps.
-		colorr += 0.015f;
-	mesh.color = Color.Lerp(colr, finalcolr, colorr);
+		fade += 0.015f;
+	mesh.color = Color.Lerp(colr, finalcolr, fade);
 		
 	mesh.text = txt;
 		
-	transform.Translate(Vector2.up * (colorr/2));
+	transform.Translate(Vector2.up * (fade/2));
 	}
 	
 	

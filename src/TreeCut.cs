@@ -25,8 +25,8 @@ Camera.main.SendMessage("TreeCut");
 Vector3 woodspawnpos = transform.position;
 woodspawnpos.y += 4;
 // Values 51 to 99 drop wood, a 49 percent chance.
-int k = Random.Range(0, 100);
-if(k>50){
+int chance = Random.Range(0, 100);
+if(chance>50){
 Instantiate(wood, woodspawnpos, 
 			Quaternion.Euler(0, 315, 0));}
 Destroy(gameObject, 3);
